@@ -260,7 +260,9 @@ namespace Microsoft.Maps.Core
         {
             Entity entity = (Entity)obj;
 
-            if (e.OldValue != null)
+            // When a refused set is undone, the old value is the other entity's primitive, which
+            // is left as it was.
+            if (e.OldValue != null && ((Primitive)e.OldValue).Entity == entity)
             {
                 Primitive prim = (Primitive)e.OldValue;
                 // The old primitive is detached and unhooked first so it can be given to another
