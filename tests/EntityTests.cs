@@ -13,25 +13,33 @@ namespace Tests
             return new PointPrimitive(new Location(1, 2));
         }
 
-        [Fact]
-        public void PrimitiveRenderInvalidationIsRelayedWithTheEntityAsSender()
+        /// <summary>
+        /// Counts the Entity.RenderInvalidated events that the action raises with the entity as sender.
+        /// </summary>
+        internal static int RenderInvalidations(Entity entity, Action action)
         {
-            PointPrimitive point = NewPoint();
-            Entity entity = new Entity(point);
             int relayed = 0;
             EventHandler onRender = (sender, e) => { if (sender == entity) relayed++; };
             Entity.RenderInvalidated += onRender;
-
             try
             {
-                point.InvalidateRender();
+                action();
             }
             finally
             {
                 Entity.RenderInvalidated -= onRender;
             }
 
-            Assert.Equal(1, relayed);
+            return relayed;
+        }
+
+        [Fact]
+        public void PrimitiveRenderInvalidationIsRelayedWithTheEntityAsSender()
+        {
+            PointPrimitive point = NewPoint();
+            Entity entity = new Entity(point);
+
+            Assert.Equal(1, RenderInvalidations(entity, point.InvalidateRender));
         }
 
         [Fact]
@@ -42,21 +50,10 @@ namespace Tests
             Entity entity = new Entity(oldPoint);
             List<Primitive> seen = new List<Primitive>();
             entity.PropertyChanged += (sender, e) => seen.Add(entity.OldPrimitive);
-            int relayed = 0;
-            EventHandler onRender = (sender, e) => { if (sender == entity) relayed++; };
 
             entity.Primitive = newPoint;
-            Entity.RenderInvalidated += onRender;
-            try
-            {
-                oldPoint.InvalidateRender();
-            }
-            finally
-            {
-                Entity.RenderInvalidated -= onRender;
-            }
 
-            Assert.Equal(0, relayed);
+            Assert.Equal(0, RenderInvalidations(entity, oldPoint.InvalidateRender));
             Assert.Equal(new Primitive[] { oldPoint }, seen);
             Assert.Null(entity.OldPrimitive);
             Assert.Null(oldPoint.Entity);

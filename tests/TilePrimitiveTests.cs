@@ -40,22 +40,11 @@ namespace Tests
             Entity entity = new Entity(tiles);
             List<string> changed = new List<string>();
             tiles.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
-            int relayed = 0;
-            EventHandler onRender = (sender, e) => { if (sender == entity) relayed++; };
-            Entity.RenderInvalidated += onRender;
 
-            try
-            {
-                tiles.SetValue(TilePrimitive.OpacityProperty, 0.5);
-                tiles.Refetch();
-            }
-            finally
-            {
-                Entity.RenderInvalidated -= onRender;
-            }
+            tiles.SetValue(TilePrimitive.OpacityProperty, 0.5);
 
             Assert.Equal(new[] { "Opacity" }, changed);
-            Assert.Equal(1, relayed);
+            Assert.Equal(1, EntityTests.RenderInvalidations(entity, tiles.Refetch));
         }
     }
 }
