@@ -112,9 +112,9 @@ namespace Microsoft.Maps.Core {
                 return this._mapZIndex;
             }
             set {
-                // Only underlying values 0 through 100 are accepted, so a cast integer such as 101
-                // throws even if it would fit the enum type.
-                if ((int)value < 0 || (int)value > 100) {
+                // Only underlying values MinValue (0) through MaxValue (100) are accepted, so a cast
+                // integer such as 101 throws even if it would fit the enum type.
+                if (value < MapZIndex.MinValue || value > MapZIndex.MaxValue) {
                     throw new ArgumentOutOfRangeException("value", "MapZIndex value is invalid.");
                 }
 
