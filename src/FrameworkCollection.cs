@@ -13,7 +13,7 @@ namespace Microsoft.Maps.Core
     internal class FrameworkCollection<T, U> : IList<T>
     {
         /// <summary>
-        /// This message is unused in the code shown. Add and Insert silently ignore null items
+        /// This message is unused. Add and Insert silently ignore null items
         /// rather than throwing.
         /// </summary>
         private const string NullItemErrorMessage = "Cannot add a null item.";
